@@ -73,9 +73,9 @@ namespace StockCommander
             }
 
             EditText MyTextQTE = FindViewById<EditText>(Resource.Id.OperationQteEditText);
-            // Only an empty field or exactly "0" is rejected; "00" or a negative value passes, and
-            // text Int32.Parse cannot read throws below.
-            if (MyTextQTE.Text == "" || MyTextQTE.Text=="0")
+            // An empty field, exactly "0" or text Int32.Parse cannot read is rejected; "00" or a
+            // negative value passes.
+            if (MyTextQTE.Text == "" || MyTextQTE.Text=="0" || !Int32.TryParse(MyTextQTE.Text, out _))
                 {
                 return;
                 }

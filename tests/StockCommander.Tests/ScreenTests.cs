@@ -47,9 +47,9 @@ INSERT INTO ArticleCmd VALUES(1, 'P1', 'COCA', 1, 6, 1), (2, 'P1', 'CAFE', 2, 3,
     }
 
     [Fact]
-    public void AjouterSavesOneRequestButNoEmptyZeroOrRefusedOne()
+    public void AjouterSavesOneRequestButNoEmptyZeroUnreadableOrRefusedOne()
     {
-        Play("listView 1", "OperationQteEditText=", "AjouterButton", "OperationQteEditText=0", "AjouterButton");
+        Play("listView 1", "OperationQteEditText=", "AjouterButton", "OperationQteEditText=0", "AjouterButton", "OperationQteEditText=-", "AjouterButton");
         DBHelper.FnQuery("CREATE TRIGGER t BEFORE INSERT ON HISTORY_CmdDepannageArticles BEGIN SELECT RAISE(ABORT, ''); END");
         Play("OperationQteEditText=4", "AjouterButton");
         Assert.Equal("ERREUR", Text("ErrorTextView"));
