@@ -35,18 +35,18 @@ namespace StockCommander
             DeviceID = GetDeviceIDHelper.GetDeviceID(this.ContentResolver);
             IDArticleCmd = DeviceMappingManager.getArticleCmdIDForDevice(DeviceID);
 
-            String IDFournisseurCmd = Common.Resources.Managers.ArticleCmdManager.GetFournisseurIDFromDBForArticleID(IDArticleCmd);
-            Boolean isCommandeDepannageStockMin = Common.Resources.Managers.FournisseurManager.GetisQTECmdDepannageCalculatedViaStockMinForID(IDFournisseurCmd);
+            String IDFournisseurCmd = ArticleCmdManager.GetFournisseurIDFromDBForArticleID(IDArticleCmd);
+            Boolean isCommandeDepannageStockMin = FournisseurManager.GetisQTECmdDepannageCalculatedViaStockMinForID(IDFournisseurCmd);
 
             // Only suppliers flagged for minimum stock prefill the quantity; otherwise the field
             // starts with whatever the layout holds.
             if (isCommandeDepannageStockMin)
             {
                 EditText OperationQteEditText = FindViewById<EditText>(Resource.Id.OperationQteEditText);
-                OperationQteEditText.Text = Common.Resources.Managers.ArticleCmdManager.getStockMinForIDArticle(IDArticleCmd);
+                OperationQteEditText.Text = ArticleCmdManager.getStockMinForIDArticle(IDArticleCmd);
             }
 
-            Title = "DEPANNAGE:" + Common.Resources.Managers.ArticleCmdManager.GetArticleLibelleForID(IDArticleCmd);
+            Title = "DEPANNAGE:" + ArticleCmdManager.GetArticleLibelleForID(IDArticleCmd);
 
             Button MyButtonBack = FindViewById<Button>(Resource.Id.BackButton);
             MyButtonBack.Text = "Retour";
