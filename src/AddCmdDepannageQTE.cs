@@ -90,10 +90,8 @@ namespace StockCommander
             ArticleCmd articleCmd = ArticleCmdManager.GetARticleCmdForID(Int32.Parse(IDArticleCmd));
 
 
-            String QTE = MyTextQTE.Text;
-
             // The request is dated with today's date only, without the time.
-            HISTORY_CmdDepannageArticles HCA = new HISTORY_CmdDepannageArticles(articleCmd, POSID, DateTime.Today, DeviceID, Int32.Parse(QTE), MyTextCommentaire.Text);
+            HISTORY_CmdDepannageArticles HCA = new HISTORY_CmdDepannageArticles(articleCmd, POSID, DateTime.Today, DeviceID, Int32.Parse(MyTextQTE.Text), MyTextCommentaire.Text);
 
 
             if (HCA.FnSaveToDB())
