@@ -67,9 +67,9 @@ namespace StockCommander
 
         private void mybtValidate_Click(object sender, EventArgs e)
         {
-            var AddCmdDepannageintent = new Intent(this, typeof(PrintCmdDepannage))
+            var PrintCmdDepannageintent = new Intent(this, typeof(PrintCmdDepannage))
                 .SetFlags(ActivityFlags.ReorderToFront);
-            this.StartActivity(AddCmdDepannageintent);
+            this.StartActivity(PrintCmdDepannageintent);
         }
 
         private void InputSearch_TextChanged(object sender, Android.Text.TextChangedEventArgs e)
