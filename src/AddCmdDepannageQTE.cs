@@ -87,7 +87,7 @@ namespace StockCommander
             // POSID is looked up again from the device mapping because this screen keeps no copy
             // of it.
             String POSID = DeviceMappingManager.getPOSIDForDeviceStockCommander(DeviceID);
-            ArticleCmd articleCmd = ArticleCmdManager.GetARticleCmdForID(Int32.Parse(IDArticleCmd));
+            ArticleCmd articleCmd = ArticleCmdManager.GetArticleCmdForID(Int32.Parse(IDArticleCmd));
 
 
             // The request is dated with today's date only, without the time.

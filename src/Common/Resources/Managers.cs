@@ -16,7 +16,7 @@ public static class ArticleCmdManager
         DBHelper.FnQuery("SELECT ID, Libelle FROM ArticleCmd WHERE POSID = @p0 AND isDepannage = 1 AND Libelle LIKE '%' || @p1 || '%' ORDER BY Libelle", POSID, filter)
             .Select(r => new ArticleCmd((Int64)r[0], (String)r[1])).ToList();
 
-    public static ArticleCmd GetARticleCmdForID(Int32 ID) =>
+    public static ArticleCmd GetArticleCmdForID(Int32 ID) =>
         GetArticleLibelleForID(ID.ToString()) is String Libelle ? new ArticleCmd(ID, Libelle) : null;
 
     public static String GetFournisseurIDFromDBForArticleID(String ID) => Convert.ToString(DBHelper.FnScalar("SELECT IDFournisseur FROM ArticleCmd WHERE ID = @p0", ID));
@@ -27,7 +27,7 @@ public static class ArticleCmdManager
 
     public static List<HISTORY_CmdDepannageArticles> GetListCmdDepannageAsObjectsForPOS(String POSID, DateTime DateCmd) =>
         DBHelper.FnQuery("SELECT IDArticleCmd, DeviceID, QTE, Commentaire FROM HISTORY_CmdDepannageArticles WHERE POSID = @p0 AND DateCmd = @p1 ORDER BY ID", POSID, DateCmd)
-            .Select(r => new HISTORY_CmdDepannageArticles(GetARticleCmdForID(Convert.ToInt32(r[0])), POSID, DateCmd, r[1] as String, Convert.ToInt32(r[2]), r[3] as String)).ToList();
+            .Select(r => new HISTORY_CmdDepannageArticles(GetArticleCmdForID(Convert.ToInt32(r[0])), POSID, DateCmd, r[1] as String, Convert.ToInt32(r[2]), r[3] as String)).ToList();
 }
 
 /// <summary>A device's point of sale and the article chosen on it.</summary>
