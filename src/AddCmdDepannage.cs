@@ -92,9 +92,6 @@ namespace StockCommander
         {
             var lstView = FindViewById<ListView>(Resource.Id.listView);
 
-            listItems = null;
-            listItems = new List<ArticleCmd>();
-
             // The list is rebuilt on every keystroke; listItems is replaced so that item click
             // positions match the adapter currently shown.
             listItems = ArticleCmdManager.GetFilteredListArticleDepannageAsObjectsCmdForPOS(POSID, filter);
@@ -111,8 +108,6 @@ namespace StockCommander
         {
             var lstView = FindViewById<ListView>(Resource.Id.listView);
 
-            listItems = null;
-            listItems = new List<ArticleCmd>();
             listItems = ArticleCmdManager.GetListArticleDepannageAsObjectsCmdForPOS(POSID);
                        
             var adapter = new ArrayAdapter<ArticleCmd>(this, Android.Resource.Layout.SimpleListItem1, listItems);
