@@ -81,10 +81,10 @@ namespace Android.App
         // `Id=text` types, `Id` clicks, `Id N` taps row N.
         public static void Play(String line)
         {
-            String[] tap = line.Split(' ', '=');
-            View v = Stack.Last().Views[tap[0]];
-            if (line.Contains('=')) ((TextView)v).Text = line[(tap[0].Length + 1)..];
-            else if (v is ListView l) l.ItemClick(null, new() { Position = Int32.Parse(tap[1]) });
+            String[] parts = line.Split(' ', '=');
+            View v = Stack.Last().Views[parts[0]];
+            if (line.Contains('=')) ((TextView)v).Text = line[(parts[0].Length + 1)..];
+            else if (v is ListView l) l.ItemClick(null, new() { Position = Int32.Parse(parts[1]) });
             else ((Button)v).Click(null, null);
         }
 
